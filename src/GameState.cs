@@ -25,6 +25,7 @@ public class GameState : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		GM = GameManager.InstanceGM;
+		InitGameManager ();
 		CheckGameState ();
 	}
 	

@@ -51,7 +51,7 @@ public class ScoreScript : MonoBehaviour {
 	}
 
 	void CheckStartTime () {
-		if (GM.startTimer && !start) {
+		if (GM.StartTimer && !start) {
 			start = true;
 			// The start latch keeps a second countdown from being started on later frames.
 			StartCoroutine (CountDown (totalTime));
