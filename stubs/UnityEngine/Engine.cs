@@ -111,11 +111,8 @@ namespace UnityEngine {
 		// Loaded at the end of the current frame
 		public static void LoadLevel (int level) => Engine.pendingLevel = level;
 
-		// The settings are written on quitting, as the engine does
-		public static void Quit () {
-			PlayerPrefs.Save ();
-			Engine.QuitRequested = true;
-		}
+		// The host ends the program when it sees this
+		public static void Quit () => Engine.QuitRequested = true;
 	}
 
 	// Kept in memory across level loads; Save writes them to a file in the working folder, which the
