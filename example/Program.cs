@@ -62,7 +62,7 @@ public static class Program {
 	}
 
 	private static void Frames (int count) {
-		for (int i = 0; i < count && !Engine.QuitRequested; i++) {
+		for (int i = 0; i < count; i++) {
 			Engine.Frame ();
 		}
 	}

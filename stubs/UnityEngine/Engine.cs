@@ -30,6 +30,7 @@ namespace UnityEngine {
 			Levels [level] ();
 			loading = false;
 			Wake ();
+			StartScripts ();
 		}
 
 		// Awake runs once for each script, the first time its object is active
@@ -43,16 +44,10 @@ namespace UnityEngine {
 				}
 		}
 
-		// One frame: Start for scripts not yet started, a physics step, Update, then the coroutines
-		// that are due. A level asked for during the frame is loaded at its end.
+		// One frame: a physics step, Update, then the coroutines that are due. A level asked for during
+		// the frame is loaded at its end.
 		public static void Frame () {
 			frames++;
-			Each (script => {
-				if (!script.started) {
-					script.started = true;
-					Send (script, "Start");
-				}
-			});
 			Each (script => { if (script.started) Send (script, "FixedUpdate"); });
 			Each (script => { if (script.started) Send (script, "Update"); });
 			Each (script => script.ResumeCoroutines ());
@@ -62,6 +57,19 @@ namespace UnityEngine {
 				pendingLevel = -1;
 				Load (level);
 			}
+			StartScripts ();
+		}
+
+		// Start runs once for each active script before its first Update: at load, and at the end of
+		// the frame its object became active in, so that the player's input between frames finds it
+		// started, as input in the engine comes after Start.
+		private static void StartScripts () {
+			Each (script => {
+				if (!script.started) {
+					script.started = true;
+					Send (script, "Start");
+				}
+			});
 		}
 
 		// The key is down during the next frame
