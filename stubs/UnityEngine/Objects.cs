@@ -35,7 +35,6 @@ namespace UnityEngine {
 
 		public GameObject gameObject => this;
 		public Renderer renderer => GetComponent<Renderer> ();
-		public bool activeSelf => active;
 		public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
 		public T AddComponent<T> () where T : Component, new () {
