@@ -13,7 +13,6 @@ public static class Program {
 
 	public static void Main () {
 		Level.Load ();
-		Frames (Settle);
 		Show ();
 		string line;
 		while (!Engine.QuitRequested && (line = Console.ReadLine ()) != null) {

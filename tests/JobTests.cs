@@ -22,13 +22,8 @@ public class JobTests {
 		return output;
 	}
 
-	private static void Title () {
-		Level.Load ();
-		Program.Run ("wait 0.1");
-	}
-
 	private static void Play () {
-		Title ();
+		Level.Load ();
 		Program.Run ("press start");
 		Program.Run ("release start");
 	}
@@ -45,7 +40,7 @@ public class JobTests {
 	[Fact]
 	public void Job1_TitleThenStart () {
 		StringWriter output = Output ();
-		Title ();
+		Level.Load ();
 		Assert.True (Shown ("Title") && Shown ("Press") && Shown ("start"));
 		Assert.False (Shown ("StartDisplay") || Shown ("ScoreDisplay") || Shown ("EndDisplay"));
 		Program.Run ("press start");
@@ -178,7 +173,7 @@ public class JobTests {
 
 	[Fact]
 	public void Job8_MouseButtons () {
-		Title ();
+		Level.Load ();
 		GameObject start = Level.Find ("start");
 		Assert.True (Engine.MouseDown (start));
 		Assert.Equal (Color.grey, start.renderer.material.color);
@@ -192,7 +187,7 @@ public class JobTests {
 	[Fact]
 	public void Job9_FaceTheCamera () {
 		double theta = Math.Atan2 (1, 10);
-		Title ();
+		Level.Load ();
 		Program.Run ("camera 1");
 		Assert.Equal (Math.Sin (theta * 100 / 2), Level.Find ("start").transform.rotation.z, 3);
 		Play ();
@@ -203,7 +198,7 @@ public class JobTests {
 
 	[Fact]
 	public void Job10_FollowTheZoom () {
-		Title ();
+		Level.Load ();
 		Level.Find ("ARCamera").GetComponent<Camera> ().orthographicSize = 7;
 		Engine.Frame ();
 		Assert.Equal (7, Level.Find ("SettingCamera").GetComponent<Camera> ().orthographicSize);
@@ -211,7 +206,7 @@ public class JobTests {
 
 	[Fact]
 	public void Job11_ButtonCollidersOnAndOff () {
-		Title ();
+		Level.Load ();
 		GameState state = Level.Find ("GameState").GetComponent<GameState> ();
 		state.ActiveButton (false, "Buttons");
 		Program.Run ("click start");
@@ -223,7 +218,7 @@ public class JobTests {
 
 	[Fact]
 	public void TheBoardRefusesPressesWhenACharacterIsMissing () {
-		Title ();
+		Level.Load ();
 		Board.PunchObj [4] = null;
 		Program.Run ("press start");
 		Assert.True (Shown ("Title") && Shown ("start"));
