@@ -50,7 +50,7 @@ public class LookAtCamera : MonoBehaviour {
 		} else {
 			// Buttons roll about their own z axis with the angle scaled by 100, so small camera
 			// movements show strongly.
-			transform.rotation = Quaternion.Euler (transform.rotation.x,transform.rotation.y,theta*100);		//Rotation objects around the right direction
+			transform.rotation = Quaternion.Euler (transform.eulerAngles.x,transform.eulerAngles.y,theta*100);		//Rotation objects around the right direction
 		}
 		
 	}

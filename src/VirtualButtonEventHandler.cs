@@ -26,6 +26,9 @@ public class VirtualButtonEventHandler : MonoBehaviour, IVirtualButtonEventHandl
 	//Variabel penanda kalau tombol boleh ditekan setelah waktu tertentu
 	public bool M0R, M1R, M2R;
 
+	//A slot whose spawn is still waiting; a release on it then schedules no second one
+	private bool M0S, M1S, M2S;
+
 	private GameManager GM;
 
 	private List<Material> mActiveMaterials;
@@ -59,21 +62,27 @@ public class VirtualButtonEventHandler : MonoBehaviour, IVirtualButtonEventHandl
 			if (!GM.M0) {
 				M0R = false;
 				GM.M0R = false;
-				StartCoroutine (SpawnMole (Mole0));
+				if (!M0S)
+					StartCoroutine (SpawnMole (Mole0));
+				M0S = true;
 			}
 		}
 		if (M1R || GM.M1R) {
 			if (!GM.M1) {
 				M1R = false;
 				GM.M1R = false;
-				StartCoroutine (SpawnMole (Mole1));
+				if (!M1S)
+					StartCoroutine (SpawnMole (Mole1));
+				M1S = true;
 			}
 		}
 		if (M2R || GM.M2R) {
 			if (!GM.M2) {
 				M2R = false;
 				GM.M2R = false;
-				StartCoroutine (SpawnMole (Mole2));
+				if (!M2S)
+					StartCoroutine (SpawnMole (Mole2));
+				M2S = true;
 			}
 		}
 	}
@@ -130,10 +139,13 @@ public class VirtualButtonEventHandler : MonoBehaviour, IVirtualButtonEventHandl
 			mole.gameObject.GetComponent <MoleCharScript> ().Activate ();
 			if (mole == Mole0) {
 				GM.M0 = true;
+				M0S = false;
 			} else if (mole == Mole1){
 				GM.M1 = true;
+				M1S = false;
 			} else if (mole == Mole2){
 				GM.M2 = true;
+				M2S = false;
 			}
 		}
 	}

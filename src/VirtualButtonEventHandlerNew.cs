@@ -23,6 +23,8 @@ public class VirtualButtonEventHandlerNew : MonoBehaviour, IVirtualButtonEventHa
 	public List<bool> ExistObj = new List<bool> ();
 	public List<bool> CanPunch = new List<bool> ();
 	public List<bool> PunchIsRelease = new List<bool> ();
+	// A slot whose spawn is still waiting; a release on it then schedules no second one
+	private List<bool> SpawnPending = new List<bool> ();
 
 
 	// Use this for initialization
@@ -48,6 +50,7 @@ public class VirtualButtonEventHandlerNew : MonoBehaviour, IVirtualButtonEventHa
 			CanPunch.Add (false);
 			// Every slot begins released, so all of them are scheduled as soon as play begins.
 			PunchIsRelease.Add (true);
+			SpawnPending.Add (false);
 		}
 	}
 	
@@ -62,7 +65,9 @@ public class VirtualButtonEventHandlerNew : MonoBehaviour, IVirtualButtonEventHa
 					if (!GM.ExistObj [i]) {
 						PunchIsRelease [i] = false;
 						GM.PunchIsRelease [i] = false;
-						StartCoroutine (SpawnMole (PunchObj [i]));
+						if (!SpawnPending [i])
+							StartCoroutine (SpawnMole (PunchObj [i]));
+						SpawnPending [i] = true;
 					}
 				}
 			}
@@ -124,6 +129,7 @@ public class VirtualButtonEventHandlerNew : MonoBehaviour, IVirtualButtonEventHa
 			for(int i = 0; i < PunchObj.Count; i++){
 				if (obj == PunchObj[i]){
 					GM.ExistObj[i] = true;
+					SpawnPending[i] = false;
 				}
 			}
 

@@ -88,11 +88,18 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void PressOnAnEmptySlotChangesNothing () {
+	public void PressAndReleaseOnAnEmptySlotChangeNothing () {
 		Play ();
 		Program.Run ("press whack0");
 		Assert.Equal (0, GM.Score);
 		Assert.Null (Level.Find ("Explosion(Clone)"));
+		// The slot's spawn is still waiting: the release must not queue a second one that shows it anew
+		Program.Run ("release whack0");
+		Until (() => Shown ("Mole0"));
+		MoleCharScript mole = Level.Find ("Mole0").GetComponent<MoleCharScript> ();
+		float life = mole.life;
+		Until (() => !Shown ("Mole0") || mole.life != life);
+		Assert.Equal (life, mole.life);
 	}
 
 	[Fact]
@@ -190,6 +197,10 @@ public class JobTests {
 		Level.Load ();
 		Program.Run ("camera 1");
 		Assert.Equal (Math.Sin (theta * 100 / 2), Level.Find ("start").transform.rotation.z, 3);
+		// A button's own tilt about x stays while it rolls
+		Level.Find ("start").transform.rotation = Quaternion.Euler (30, 0, 0);
+		Program.Run ("camera 2");
+		Assert.Equal (30, Level.Find ("start").transform.eulerAngles.x, 3);
 		Play ();
 		Until (() => Shown ("Mole2"));
 		Program.Run ("camera 1");

@@ -92,6 +92,16 @@ namespace UnityEngine {
 		}
 
 		public void Rotate (float x, float y, float z) => rotation = rotation * Quaternion.Euler (x, y, z);
+
+		// The degrees about x, y and z that Quaternion.Euler turns back into this rotation
+		public Vector3 eulerAngles {
+			get {
+				Quaternion q = rotation;
+				return new Vector3 ((float)Math.Asin (Math.Clamp (2 * (q.w * q.x - q.y * q.z), -1, 1)) * Mathf.Rad2Deg,
+					(float)Math.Atan2 (2 * (q.x * q.z + q.w * q.y), 1 - 2 * (q.x * q.x + q.y * q.y)) * Mathf.Rad2Deg,
+					(float)Math.Atan2 (2 * (q.x * q.y + q.w * q.z), 1 - 2 * (q.x * q.x + q.z * q.z)) * Mathf.Rad2Deg);
+			}
+		}
 	}
 
 	public class Behaviour : Component {
