@@ -88,7 +88,7 @@ public class MoleCharScript : MonoBehaviour {
 		//spawn bintang dan gambar
 		Instantiate (explosion, transform.position, Quaternion.identity);
 		Vector3 posi = new Vector3 (transform.position.x, transform.position.y + 1, transform.position.z);
-		Quaternion rot = Quaternion.Euler (0f, 0f, 0f);
+		Quaternion rot = Quaternion.identity;
 		if (hantu) {
 			Instantiate (hitNum [0],posi, rot);
 		} else {
