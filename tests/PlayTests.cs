@@ -4,8 +4,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Each job of the game on the example's level, driven as the example drives it
-public class JobTests {
+// The game's play on the example's level, driven as the example drives it
+public class PlayTests {
 
 	private static GameManager GM => GameManager.InstanceGM;
 	private static VirtualButtonEventHandlerNew Board => Level.Find ("Board").GetComponent<VirtualButtonEventHandlerNew> ();
@@ -38,7 +38,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job1_TitleThenStart () {
+	public void TitleThenStart () {
 		StringWriter output = Output ();
 		Level.Load ();
 		Assert.True (Shown ("Title") && Shown ("Press") && Shown ("start"));
@@ -53,7 +53,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job2_CharactersPopUpAndExpire () {
+	public void CharactersPopUpAndExpire () {
 		Play ();
 		// Play began at the release, which the example follows with a tenth of a second of frames
 		float start = Time.time - 0.1f;
@@ -72,7 +72,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job3_HitACharacter () {
+	public void HitACharacter () {
 		StringWriter output = Output ();
 		Play ();
 		Until (() => Shown ("Mole4"));
@@ -103,7 +103,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job4_Countdown () {
+	public void Countdown () {
 		Play ();
 		Program.Run ("wait 1");
 		Assert.Equal ("00:29", Text ("TimerText"));
@@ -113,7 +113,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job5_EndOfRoundKeepsANewBest () {
+	public void EndOfRoundKeepsANewBest () {
 		PlayerPrefs.SetInt ("HighScore", -1);
 		Play ();
 		Program.Run ("wait 1.5");
@@ -137,7 +137,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job6_RestartAfterTheEnd () {
+	public void RestartAfterTheEnd () {
 		PlayerPrefs.SetInt ("HighScore", 7);
 		Play ();
 		Until (() => Shown ("Mole3"));
@@ -165,7 +165,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job7_Keys () {
+	public void Keys () {
 		Play ();
 		Engine.Key (KeyCode.E);
 		Engine.Frame ();
@@ -179,7 +179,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job8_MouseButtons () {
+	public void MouseButtons () {
 		Level.Load ();
 		GameObject start = Level.Find ("start");
 		Assert.True (Engine.MouseDown (start));
@@ -192,7 +192,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job9_FaceTheCamera () {
+	public void FaceTheCamera () {
 		double theta = Math.Atan2 (1, 10);
 		Level.Load ();
 		Program.Run ("camera 1");
@@ -208,7 +208,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job10_FollowTheZoom () {
+	public void FollowTheZoom () {
 		Level.Load ();
 		Level.Find ("ARCamera").GetComponent<Camera> ().orthographicSize = 7;
 		Engine.Frame ();
@@ -216,7 +216,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job11_ButtonCollidersOnAndOff () {
+	public void ButtonCollidersOnAndOff () {
 		Level.Load ();
 		GameState state = Level.Find ("GameState").GetComponent<GameState> ();
 		state.ActiveButton (false, "Buttons");
